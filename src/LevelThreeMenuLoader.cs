@@ -21,6 +21,7 @@ public class LevelThreeMenuLoader : MonoBehaviour
 	public GameObject camera2;
     public GameObject AdsController;
     public bool paused;
+    public static bool isGameOver;
     private float fadeTime;
 
     public GameObject customControls;

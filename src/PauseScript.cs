@@ -21,8 +21,8 @@ public class PauseScript : MonoBehaviour
         {
             if (menuLoaderForPause)
             {
-                // Requires a MenuGameplay component on the assigned object.
-                menuLoaderForPause.GetComponent<MenuGameplay>().OnClickPause();
+                // Requires a LevelThreeMenuLoader component on the assigned object.
+                menuLoaderForPause.GetComponent<LevelThreeMenuLoader>().OnClickPause();
             }
             else
             {

@@ -196,9 +196,9 @@ public class Sceneloader : MonoBehaviour
     {
         if(levelSelectUI.activeInHierarchy)
         {
-            // Only Level1 to Level9 are recoloured. Each must be active and named exactly, or Find
+            // Level1 to Level15 are recoloured. Each must be active and named exactly, or Find
             // returns null and this throws every frame.
-            for (int i = 1; i < 10; i++)
+            for (int i = 1; i <= 15; i++)
             {
                 if(!GameObject.Find("Level" + i).GetComponent<Button>().interactable)
                 {

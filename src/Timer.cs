@@ -16,7 +16,7 @@ public class Timer : MonoBehaviour {
     // Use this for initialization
     void Awake() {
 
-        // This object must also carry MenuGameplay.
+        // This object must also carry LevelThreeMenuLoader.
         levelThreeGO = this.gameObject;
 
     }
@@ -39,7 +39,7 @@ public class Timer : MonoBehaviour {
         {
             if (slider)
             {
-                if (!levelThreeGO.GetComponent<MenuGameplay>().paused)
+                if (!levelThreeGO.GetComponent<LevelThreeMenuLoader>().paused)
                 {
                     slider.gameObject.SetActive(true);
                 }
@@ -61,7 +61,7 @@ public class Timer : MonoBehaviour {
         {
             if (slider)
             {
-                if (!levelThreeGO.GetComponent<MenuGameplay>().paused)
+                if (!levelThreeGO.GetComponent<LevelThreeMenuLoader>().paused)
                 {
                     slider.gameObject.SetActive(true);
 
@@ -74,7 +74,7 @@ public class Timer : MonoBehaviour {
                         slider.gameObject.SetActive(false);
 
                         // Set again on every unpaused frame after time runs out.
-                        MenuGameplay.isGameOver = true;
+                        LevelThreeMenuLoader.isGameOver = true;
                     }
                 }
             }
