@@ -55,14 +55,14 @@ public static class Program
         Play(3f);
         three.ContinueClick();
         Play(10f);
-        Show("continue and 10 s of play, slider at " + slider.value.ToString("0.00"), three.instructionsMenu, three.pausedUI, slider.gameObject);
+        Show("continue and 10 s of play, slider at " + slider.value.ToString("0.00"), three.ContinuePanel, three.pausedUI, slider.gameObject);
         Tap();
-        Play(5f);
-        Show("a tap held two frames and 5 s, slider at " + slider.value.ToString("0.00"), three.player, slider.gameObject);
+        Play(0.5f);
+        Show("a tap held two frames and 0.5 s, slider at " + slider.value.ToString("0.00"), three.player, slider.gameObject);
         Tap();
         Play(0.1f);
         Show("another tap", three.player, slider.gameObject);
-        Play(91f);
+        Play(90f);
         Show("100 s of play, game over " + LevelThreeMenuLoader.isGameOver, slider.gameObject, three.GameOverPanel);
         three.LoadMainMenu();
         Play(1.5f);

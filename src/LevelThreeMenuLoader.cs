@@ -42,6 +42,7 @@ public class LevelThreeMenuLoader : MonoBehaviour
         // Cleared per level so a zoom left on from a previous scene does not bring the overlay
         // back on resume.
         Joystick.zoomView = false;
+        isGameOver = false;
 		Debug.Log ("Start EXECUTED!!");
         controls = customControls.GetComponentsInChildren<Image>();
         foreach (Image control in controls)
@@ -69,6 +70,11 @@ public class LevelThreeMenuLoader : MonoBehaviour
 		{
 			zoomController.SetActive(true);
 		}
+        // Set by Timer when the time runs out.
+        if (isGameOver)
+        {
+            GameOverPanel.SetActive(true);
+        }
     }
 
     public void LoadMainMenu()

@@ -15,9 +15,8 @@ public class PauseScript : MonoBehaviour
 	// Update is called once per frame
 	void Update()
     {
-        // GetMouseButton stays true while held, so OnClickPause runs every frame and pause flips
-        // each frame.
-        if (Input.GetMouseButton(0))
+        // GetMouseButtonDown is true only on the frame the press begins, so a tap toggles pause once.
+        if (Input.GetMouseButtonDown(0))
         {
             if (menuLoaderForPause)
             {

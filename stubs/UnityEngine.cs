@@ -181,6 +181,7 @@ namespace UnityEngine
                     routine.Advance();
                 }
             }
+            Input.heldBefore = mouseHeld;
         }
 
         internal static MethodInfo Method(MonoBehaviour behaviour, string name) =>
@@ -241,7 +242,10 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetMouseButton(int button) => button == 0 && Engine.mouseHeld;
+        internal static bool heldBefore;
+
+        // True only on the frame the left button (button 0) goes down.
+        public static bool GetMouseButtonDown(int button) => button == 0 && Engine.mouseHeld && !heldBefore;
     }
 
     public static class PlayerPrefs
