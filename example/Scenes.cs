@@ -23,8 +23,9 @@ public static class Scenes
         else if (index == 3)
         {
             LevelThreeMenuLoader menu = Level<LevelThreeMenuLoader>();
-            menu.gameObject.AddComponent<Timer>().slider = Add("TimerSlider", null, true).AddComponent<Slider>();
-            menu.GetComponent<Timer>().slider.value = 1f;
+            Slider slider = Add("TimerSlider", null, true).AddComponent<Slider>();
+            slider.value = 1f;
+            menu.gameObject.AddComponent<Timer>().slider = slider;
             menu.pausedUI.AddComponent<PauseScript>().menuLoaderForPause = menu.gameObject;
         }
     }
