@@ -112,7 +112,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Routine running = new Routine { owner = this, steps = routine };
+            Routine running = new Routine { steps = routine };
             routines.Add(running);
             running.Advance();
         }
@@ -120,7 +120,6 @@ namespace UnityEngine
 
     internal class Routine
     {
-        public MonoBehaviour owner;
         public IEnumerator steps;
         public float wait;
 
