@@ -66,7 +66,7 @@ public class LevelThreeMenuLoader : MonoBehaviour
             zoomController.SetActive(false);
         }
 		//we want this to be true only when the player has pressed the zoom button.
-		if (player.GetComponentInChildren<Gun>().Zooming && !AS_ActionCamera.SlowMotionCamera)
+		if (player.activeInHierarchy && player.GetComponentInChildren<Gun>().Zooming && !AS_ActionCamera.SlowMotionCamera)
 		{
 			zoomController.SetActive(true);
 		}

@@ -109,6 +109,7 @@ public class LevelTests : SceneTest
         menu.OnClickPause();
         Program.Play(0.1f);
         Assert.False(overlay.activeInHierarchy);
+        Assert.DoesNotContain("NullReferenceException", log.ToString());
         gun.Zooming = false;
         menu.OnClickPause();
         Assert.False(overlay.activeInHierarchy);
