@@ -178,13 +178,13 @@ public class LevelThreeMenuLoader : MonoBehaviour
     }
 
     //fade out when the next level loads
-    IEnumerator levelChange(int levelName)
+    IEnumerator levelChange(int levelIndex)
     {
 
         // Needs an active object named "Fade" carrying Fading; the returned length sets how long
         // to wait before loading.
         fadeTime = GameObject.Find("Fade").GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
-        Application.LoadLevel(levelName);
+        Application.LoadLevel(levelIndex);
     }
 }

@@ -139,12 +139,12 @@ public class LevelTwoMenuLoader : MonoBehaviour {
         WelcomeMenu.SetActive(false);
     }
 
-    IEnumerator levelChange(int levelName)
+    IEnumerator levelChange(int levelIndex)
     {
          
         // The fade must finish before LoadLevel; scene 0 is the main menu.
         fadeTime = GameObject.Find("Fade").GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
-        Application.LoadLevel(levelName);
+        Application.LoadLevel(levelIndex);
     }
 }

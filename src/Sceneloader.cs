@@ -70,7 +70,7 @@ public class Sceneloader : MonoBehaviour
 
         AlternateAdCall.CallInterstitialAd("LevelSelection");
 
-        // i is a build index passed to LoadScene, despite the parameter name in levelChange.
+        // i is a build index passed to LoadScene.
         StartCoroutine(levelChange(i));
     }
 
@@ -181,14 +181,14 @@ public class Sceneloader : MonoBehaviour
         levelSelectUI.SetActive(false);
     }
 
-    private IEnumerator levelChange(int levelName)
+    private IEnumerator levelChange(int levelIndex)
     {
         // Needs an active object named exactly Fade with a Fading component; the scene loads only
         // after the fade time passes.
         fadeTime = GameObject.Find("Fade").GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(fadeTime);
 
-        SceneManager.LoadScene(levelName);
+        SceneManager.LoadScene(levelIndex);
     }
 
     //Grayscale Text
